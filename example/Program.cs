@@ -27,14 +27,15 @@ public static class Program
     public static void Load(string scene)
     {
         Application.levelToLoad = null;
-        if (!Scenes.Contains(scene))
+        int index = Array.IndexOf(Scenes, scene);
+        if (index < 0)
         {
             Console.WriteLine("scene " + scene + " is not in the build list");
             return;
         }
         GameObject.all.Clear();
         Application.loadedLevelName = scene;
-        Application.loadedLevel = Array.IndexOf(Scenes, scene);
+        Application.loadedLevel = index;
         if (scene == "truckmain" || scene == "asifmain")
         {
             MainMenu1 menu = Place(new GameObject("MainMenu1").AddComponent<MainMenu1>());
