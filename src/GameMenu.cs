@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -164,15 +165,15 @@ public class GameMenu : MonoBehaviour
     {
         Time.timeScale = 1f;
         string a1 = PlayerPrefs.GetString("PlayLevel");
-        float n1 = float.Parse(a1);
+        float n1 = float.Parse(a1, CultureInfo.InvariantCulture);
         // "PlayLevel" holds a world.level number as text, so "1.2" becomes 1.3 and the scene
         // "Level1.3" is loaded.
         float f1 = n1 + 0.1f;
-        string stopGame1 = string.Empty + f1;
+        string stopGame1 = string.Empty + f1.ToString(CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("PlayLevel", stopGame1);
         print(PlayerPrefs.GetString("PlayLevel"));
 
-			Application.LoadLevel("Level" + f1);
+			Application.LoadLevel("Level" + stopGame1);
     }
 
     public void OnGameOver()

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -172,6 +173,18 @@ public class Tests
         Do("click OnNextClick");
         Assert.Equal("1.3", PlayerPrefs.GetString("PlayLevel"));
         Assert.Equal("Level1.3", Application.loadedLevelName);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Do("click OnNextClick");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal("1.4", PlayerPrefs.GetString("PlayLevel"));
+        Assert.Equal("Level1.4", Application.loadedLevelName);
     }
 
     [Fact]
