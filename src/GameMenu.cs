@@ -169,7 +169,7 @@ public class GameMenu : MonoBehaviour
         // "PlayLevel" holds a world.level number as text, so "1.2" becomes 1.3 and the scene
         // "Level1.3" is loaded.
         float f1 = n1 + 0.1f;
-        string stopGame1 = string.Empty + f1.ToString(CultureInfo.InvariantCulture);
+        string stopGame1 = f1.ToString(CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("PlayLevel", stopGame1);
         print(PlayerPrefs.GetString("PlayLevel"));
 
