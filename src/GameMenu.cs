@@ -164,16 +164,15 @@ public class GameMenu : MonoBehaviour
     public void OnNextClick()
     {
         Time.timeScale = 1f;
-        string a1 = PlayerPrefs.GetString("PlayLevel");
-        float n1 = float.Parse(a1, CultureInfo.InvariantCulture);
+        float playLevel = float.Parse(PlayerPrefs.GetString("PlayLevel"), CultureInfo.InvariantCulture);
         // "PlayLevel" holds a world.level number as text, so "1.2" becomes 1.3 and the scene
         // "Level1.3" is loaded.
-        float f1 = n1 + 0.1f;
-        string stopGame1 = f1.ToString(CultureInfo.InvariantCulture);
-        PlayerPrefs.SetString("PlayLevel", stopGame1);
+        float nextLevel = playLevel + 0.1f;
+        string nextPlayLevel = nextLevel.ToString(CultureInfo.InvariantCulture);
+        PlayerPrefs.SetString("PlayLevel", nextPlayLevel);
         print(PlayerPrefs.GetString("PlayLevel"));
 
-			Application.LoadLevel("Level" + stopGame1);
+			Application.LoadLevel("Level" + nextPlayLevel);
     }
 
     public void OnGameOver()
