@@ -46,24 +46,24 @@ public class MissionComplete : MonoBehaviour {
 				
 			// "missions" counts down from 16, and the marker shown is 16 minus it. Unlocks test
 			// the value before the decrement: 11 is the sixth mission and 6 is the eleventh.
-			int check = PlayerPrefs.GetInt("missions");
-			if(check == 11)
+			int missionsLeft = PlayerPrefs.GetInt("missions");
+			if(missionsLeft == 11)
 			{
 				PlayerPrefs.SetInt("Lock1",1);
 			}
-			if(check == 6)
+			if(missionsLeft == 6)
 			{
 				PlayerPrefs.SetInt("Lock2",1);
 			}
 
-			if (check == 15) {
+			if (missionsLeft == 15) {
 				PlayerPrefs.SetInt ("missions", 1);
 			}
 			
 				// Storing it one lower moves the marker on; e.g. 16 becomes 15, so marker index 1
 				// shows next.
-				check--;
-			PlayerPrefs.SetInt("missions",check);
+				missionsLeft--;
+			PlayerPrefs.SetInt("missions",missionsLeft);
 
 			print("Level Complete");
 			truck.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;

@@ -39,9 +39,9 @@ public class Missions : MonoBehaviour {
 						PlayerPrefs.SetInt("missions",16);
 						
 					// 16 gives marker 0 and 1 gives marker 15.
-					int check = 16 - PlayerPrefs.GetInt ("missions");
+					int marker = 16 - PlayerPrefs.GetInt ("missions");
 					
-					cuibes [check].SetActive (true);
+					cuibes [marker].SetActive (true);
 				}
 	}
 }
