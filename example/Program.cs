@@ -48,7 +48,7 @@ public static class Program
         else if (scene == "World1")
         {
             Place(new GameObject("LevelSelectScript").AddComponent<LevelSelectScript>());
-            for (int i = 2; i <= 6; i++)
+            for (int i = 2; i <= LockLevel.levels; i++)
                 new GameObject("LockedLevel" + i);
         }
         else
